@@ -1,0 +1,9 @@
+namespace VpnDownloader
+{
+    /// <summary>
+    /// Interaction logic for App.xaml
+    /// </summary>
+    public partial class App : global::System.Windows.Application
+    {
+    }
+}
