@@ -5,7 +5,6 @@ using System.IO;
 using System.Net;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Shapes;
 using Ionic.Zip;
 
 namespace VpnDownloader
