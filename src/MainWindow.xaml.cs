@@ -99,6 +99,9 @@ namespace VpnDownloader
                 if (haveToDownload)
                 {
                     setLabel("Downloading update...");
+                    WebClient client = new WebClient();
+                    client.Proxy = null;
+                    byte[] release = client.DownloadData("http://downloads.example/Release.zip");
                     if (Directory.Exists(filepath))
                     {
                         foreach (string file in Directory.GetFiles(filepath))
@@ -110,9 +113,7 @@ namespace VpnDownloader
                     {
                         Directory.CreateDirectory(filepath);
                     }
-                    WebClient client = new WebClient();
-                    client.Proxy = null;
-                    client.DownloadFile("http://downloads.example/Release.zip", Path.Combine(filepath, "Release.zip"));
+                    File.WriteAllBytes(Path.Combine(filepath, "Release.zip"), release);
                     setPer(60);
                     setLabel("Unpacking update...");
                     ZipFile zip = ZipFile.Read(Path.Combine(filepath, "Release.zip"));
