@@ -44,6 +44,8 @@ namespace VpnDownloader
 
         static System.Reflection.Assembly CurrentDomain_AssemblyResolve(object sender, ResolveEventArgs args)
         {
+            if (new System.Reflection.AssemblyName(args.Name).Name != "DotNetZip")
+                return null;
             using (var resource = System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream("VpnDownloader.DotNetZip.dll"))
             {
                 var assembly = new byte[resource.Length];
