@@ -124,6 +124,7 @@ namespace VpnDownloader
                     {
                         entry.Extract(filepath, ExtractExistingFileAction.OverwriteSilently);
                     }
+                    zip.Dispose();
                 }
                 setPer(90);
                 setLabel("Launching");
