@@ -1,9 +1,11 @@
+using System.Windows;
+
 namespace VpnDownloader
 {
     /// <summary>
     /// Interaction logic for App.xaml
     /// </summary>
-    public partial class App : global::System.Windows.Application
+    public partial class App : Application
     {
     }
 }
