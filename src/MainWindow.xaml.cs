@@ -55,19 +55,17 @@ namespace VpnDownloader
         }
         private void setPer(int per)
         {
-            Action action = () =>
+            this.Dispatcher.Invoke(() =>
                 {
                     perbox.Margin = new System.Windows.Thickness(10, 100, 446 - per/100d*436, 10);
-                };
-            this.Dispatcher.Invoke(action);
+                });
         }
         private void setLabel(string text)
         {
-            Action action = () =>
+            this.Dispatcher.Invoke(() =>
             {
                 Infolabel.Content = text;
-            };
-            this.Dispatcher.Invoke(action);
+            });
         }
         private void Bw_DoWork(object sender, DoWorkEventArgs e)
         {
